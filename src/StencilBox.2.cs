@@ -3,7 +3,6 @@ using System.Xml.Serialization;
 using System.Xml.XPath;
 using System.Drawing;
 using System.Xml.Schema;
-using Verify;
 
 namespace Stencil
 {

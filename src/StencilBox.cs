@@ -1129,7 +1129,7 @@ namespace Stencil
                 if (GridEnable)    // Used to help get a good start for the block mode.
                 {
                     float scale;
-                    if (GridSpacingUnit == UnitLength.METERS)
+                    if (GridSpacingUnit == UnitLength.MM)
                         scale = .0254f;
                     else
                         scale = 1 / 100f;

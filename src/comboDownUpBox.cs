@@ -32,7 +32,7 @@ namespace Stencil
         public void ItemsSet(object[] items, int index = 0)
         {
             if (items == null)
-                throw new ArgumentNullException("Must provide a list of items.", "items");
+                throw new ArgumentNullException("items", "Must provide a list of items.");
 
             if (items.Length < 1)
                 throw new ArgumentException("List of items must contain at least one element.", "items");
