@@ -6,7 +6,7 @@ set -euo pipefail
 export DEBIAN_FRONTEND=noninteractive
 apt-get update
 apt-get install -y --no-install-recommends mono-devel libgdiplus xvfb xauth \
-    fonts-liberation cups printer-driver-cups-pdf
+    fonts-liberation cups printer-driver-cups-pdf xdg-utils
 
 # Start the print server when it is not running yet.
 pgrep -x cupsd >/dev/null || cupsd
