@@ -99,11 +99,12 @@ namespace Stencil.Tests
             {
                 StencilBox stencil = Find<StencilBox>(form, "stencilBox");
                 comboDownUpBox fonts = Find<comboDownUpBox>(form, "fontBox");
-                Assert.Equal(stencil.Font.Name, fonts.Selection);
+                string startFont = stencil.Font.Name;
+                Assert.Equal(startFont, fonts.Selection);
 
                 fonts.Controls.OfType<NumericDownUp>().Single().DownButton();
 
-                Assert.NotEqual(stencil.Font.Name, StencilBoxProperties.EVALUATION_FONT);
+                Assert.NotEqual(startFont, stencil.Font.Name);
                 Assert.Equal(fonts.Selection, stencil.Font.Name);
                 Assert.Equal(fonts.Selection, ((StencilBoxProperties)Find<PropertyGrid>(form, "propertyGrid").SelectedObject).FontName);
             }
