@@ -64,7 +64,14 @@ namespace Stencil {
         }
 
         private void propertyGrid_PropertyValueChanged(object s, PropertyValueChangedEventArgs e) {
-            stencilBox.set_StencilBoxProperties(properties);
+            try {
+                stencilBox.set_StencilBoxProperties(properties);
+            } catch (ArgumentException ex) {
+                // The stencil refused the value: the grid goes back to the settings it kept.
+                properties = stencilBox.get_StencilBoxProperties();
+                propertyGrid.SelectedObject = properties;
+                MessageBox.Show(this, ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
         }
 
         private void pageSetupToolStripMenuItem_Click(object sender, EventArgs e) {

@@ -110,6 +110,45 @@ namespace Stencil.Tests
             }
         }
 
+        // Sets a value in the grid's object and lets the form handle the grid's change.
+        static void GridChange(PropertyGrid grid, string name, object value)
+        {
+            typeof(StencilBoxProperties).GetProperty(name).SetValue(grid.SelectedObject, value);
+            typeof(PropertyGrid).GetMethod("OnPropertyValueChanged", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(grid, new object[] { new PropertyValueChangedEventArgs(grid.SelectedGridItem, value) });
+        }
+
+        [Fact]
+        public void PropertyGrid_RefusedValueIsReportedAndTheGridGoesOnWorking()
+        {
+            using (MainForm form = NewMainForm())
+            {
+                StencilBox stencil = Find<StencilBox>(form, "stencilBox");
+                PropertyGrid grid = Find<PropertyGrid>(form, "propertyGrid");
+                bool messageShown = false;
+                Timer timer = new Timer { Interval = 100 };
+                timer.Tick += (s, e) =>
+                {
+                    Form message = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Owner == form);
+                    if (message != null)
+                    {
+                        messageShown = true;
+                        message.Close();
+                    }
+                };
+                timer.Start();
+                GridChange(grid, "OutlineThickness", 200);
+                timer.Dispose();
+
+                Assert.True(messageShown, "The refused value was not reported.");
+                Assert.Equal(1, stencil.OutlineThickness);
+                Assert.Equal(1, ((StencilBoxProperties)grid.SelectedObject).OutlineThickness);
+
+                GridChange(grid, "BlockEnable", true);
+                Assert.True(stencil.BlockEnable);
+            }
+        }
+
         [Fact]
         public void Print_TakesAsManyPagesAsTheTextNeeds()
         {
