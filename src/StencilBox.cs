@@ -79,7 +79,7 @@ namespace Stencil
         private bool gridEnable;
 
         /// Grid spacing in UnitLengths.
-        private float gridSpacing;
+        private float gridSpacing = 1f;
 
         /// Grid spacing unit size. 
         /// Once set, it will not auto-update when display unit changes.
@@ -98,6 +98,9 @@ namespace Stencil
         private HorizontalAlignment horizontalPosition;
 
         private VerticalAlignment verticalPosition;
+
+        /// The "font is too large" warning was shown since the text last fitted.
+        private bool fontTooLargeShown;
         #endregion
 
         #region Class creation / destruction
@@ -716,9 +719,14 @@ namespace Stencil
             {
                 if (value != gridSpacing)
                 {
-                    gridSpacing = value;
-                    NotifyPropertyChanged("GridSpacing");
-                    NotifyDrawRequired();
+                    if (value > 0)
+                    {
+                        gridSpacing = value;
+                        NotifyPropertyChanged("GridSpacing");
+                        NotifyDrawRequired();
+                    }
+                    else
+                        throw new ArgumentOutOfRangeException("GridSpacing", "Grid spacing must be greater than zero.");
                 }
             }
         }
@@ -1130,7 +1138,7 @@ namespace Stencil
                 {
                     float scale;
                     if (GridSpacingUnit == UnitLength.MM)
-                        scale = .0254f;
+                        scale = .254f;
                     else
                         scale = 1 / 100f;
                     SizeF gridOffset = new SizeF(GridSpacing / scale, GridSpacing / scale);
@@ -1340,10 +1348,10 @@ namespace Stencil
                         else
                         {
                             pageLocation += new Size(PageBounds.Width + PagePadding.Horizontal, 0);
-
-                            if (pageLocation.Y > pageMax.Height)
-                                pageMax = new Size(pageMax.Width, pageLocation.Y);
                         }
+
+                        if (pageLocation.Y > pageMax.Height)
+                            pageMax = new Size(pageMax.Width, pageLocation.Y);
 
                         if (pageLocation.X > pageMax.Width)
                             pageMax = new Size(pageLocation.X, pageMax.Height);
@@ -1356,12 +1364,19 @@ namespace Stencil
                         "font can fit on the page, try either\nadjusting the page marings in \"Page Setup\", or\n"+
                         "adjust the font size to make it smaller.";
 
-                    MessageBox.Show(errMsg2, "Font is too large", 
+                    if (!fontTooLargeShown)     // once, not on every repaint
+                    {
+                        fontTooLargeShown = true;
+                        MessageBox.Show(errMsg2, "Font is too large", 
                             MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    }
 
                     break;  // exit!
                 }
             }
+
+            if (totalCharacters >= Text.Length)
+                fontTooLargeShown = false;
 
             pageMax += new Size(PageBounds.Width + PagePadding.Size.Width, 
                 PageBounds.Height + PagePadding.Size.Height);

@@ -2,6 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Printing;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -31,6 +34,17 @@ namespace Stencil.Tests
             using (Graphics g = Graphics.FromImage(page))
             {
                 return box.Print(g, text, new Rectangle(50, 50, 750, 1000));
+            }
+        }
+
+        // Paints the stencil as the window does.
+        static void Paint(StencilBox box)
+        {
+            using (Bitmap screen = new Bitmap(400, 300))
+            using (Graphics g = Graphics.FromImage(screen))
+            {
+                typeof(Control).GetMethod("OnPaint", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(box, new object[] { new PaintEventArgs(g, new Rectangle(0, 0, 400, 300)) });
             }
         }
 
@@ -133,6 +147,58 @@ namespace Stencil.Tests
             Print(box, "Eval", out page);
             Assert.True(CountPixels(page, Color.LightBlue) > 0);
             Assert.True(LowestDarkRow(page) > lowestLetters);
+
+            // 2.54 mm and 0.1 inch are the same grid.
+            box.GridSpacing = 2.54f;
+            Print(box, "Eval", out page);
+            int mmGrid = CountPixels(page, Color.LightBlue);
+            box.GridSpacingUnit = UnitLength.Inches;
+            box.GridSpacing = 0.1f;
+            Print(box, "Eval", out page);
+            int inchGrid = CountPixels(page, Color.LightBlue);
+            Assert.InRange(mmGrid, inchGrid * 9 / 10, inchGrid * 11 / 10);
+        }
+
+        [Fact]
+        public void Preview_PagesOnNewRowsAreInTheScrollArea()
+        {
+            StencilBox box = NewStencil();
+            box.Text = LongText;
+
+            Paint(box);
+
+            Assert.True(box.AutoScrollMinSize.Height > 2 * box.PageBounds.Height);
+        }
+
+        [Fact]
+        public void Preview_FontTooLargeForThePageIsReportedOnceUntilTheTextFitsAgain()
+        {
+            StencilBox box = NewStencil();
+            int shown = 0;
+            Timer timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form message in Application.OpenForms.Cast<Form>().Where(f => f.Text == "Font is too large").ToList())
+                {
+                    shown++;
+                    message.Close();
+                }
+            };
+            timer.Start();
+
+            box.Text = "Eval";
+            box.BlockEnable = true;
+            box.PageMargins = new Margins(400, 400, 500, 500);
+            Paint(box);
+            Paint(box);
+            Assert.Equal(1, shown);
+
+            box.PageMargins = new Margins(50, 50, 50, 50);
+            Paint(box);
+            box.PageMargins = new Margins(400, 400, 500, 500);
+            Paint(box);
+            timer.Dispose();
+            Assert.Equal(2, shown);
         }
 
         [Fact]
@@ -184,6 +250,9 @@ namespace Stencil.Tests
             Assert.Equal(0, box.BlockAngle);
             Assert.Throws<ArgumentOutOfRangeException>(() => box.BlockOffset = 101);
             Assert.Equal(0, box.BlockOffset);
+            Assert.Throws<ArgumentOutOfRangeException>(() => box.GridSpacing = 0);
+            Assert.Equal(1f, box.GridSpacing);
+            Assert.Equal(1f, new StencilBox().GridSpacing);
 
             box.Zoom = 5;
             Assert.Equal(2f, box.Zoom);
