@@ -285,20 +285,19 @@ namespace Stencil
                             NotifyPropertyChanged("SizeInPoints");
                         }
 
-                        foreach (FontStyle fs in Enum.GetValues(typeof(FontStyle)).Cast<FontStyle>())
+                        foreach (FontStyle fs in Enum.GetValues(typeof(FontStyle)))
                         {
                             if ((fs & font.Style) != (fs & value.Style))
                             {
-                                string fontstyle = ((FontStyle)fs).ToString();
-                                NotifyPropertyChanged(fontstyle);
+                                NotifyPropertyChanged(fs.ToString());
                             }
                         }
                     }
                     else
                     {
-                        foreach (FontStyle fs in Enum.GetValues(typeof(FontStyle)).Cast<FontStyle>())
+                        foreach (FontStyle fs in Enum.GetValues(typeof(FontStyle)))
                         {
-                            NotifyPropertyChanged(((FontStyle)fs).ToString());
+                            NotifyPropertyChanged(fs.ToString());
                         }
 
                         NotifyPropertyChanged("SizeInPoints");
@@ -1044,9 +1043,9 @@ namespace Stencil
         {
             int charactersPrinted = 0;      // count of characters rendered.  used to drive "next page"
             
-            PointF location = (PointF)margins.Location;                // Global page writing location,
+            PointF location = margins.Location;                // Global page writing location,
 
-            GlyphOutline printChecker = textOutline("XHQj", stringFormat, graphics, (PointF)margins.Location);
+            GlyphOutline printChecker = textOutline("XHQj", stringFormat, graphics, margins.Location);
 
             float lineHeight = printChecker.Height;            // gives us a readable text reference on the page as opposed to the blocks.
             float titleHeight = 0;
@@ -1320,8 +1319,7 @@ namespace Stencil
             e.Graphics.TranslateTransform(this.AutoScrollPosition.X, this.AutoScrollPosition.Y);
             e.Graphics.ScaleTransform(Zoom, Zoom);
 
-            Padding p = PagePadding;
-            Point pageLocation = new Point(p.Left, PagePadding.Top);
+            Point pageLocation = new Point(PagePadding.Left, PagePadding.Top);
             Size pageMax = new Size(pageLocation);
 
             int totalCharacters = 0;
@@ -1380,7 +1378,7 @@ namespace Stencil
 
             pageMax += new Size(PageBounds.Width + PagePadding.Size.Width, 
                 PageBounds.Height + PagePadding.Size.Height);
-            AutoScrollMinSize = Size.Round(new SizeF((float)pageMax.Width * Zoom, (float)pageMax.Height * Zoom));
+            AutoScrollMinSize = Size.Round(new SizeF(pageMax.Width * Zoom, pageMax.Height * Zoom));
             Cursor.Current = saveCursor;
         }
         #endregion OnPaint override
@@ -1611,7 +1609,7 @@ namespace Stencil
             switch (position)
             {
                 case HorizontalAlignment.Center:
-                    letterOutline.Left = margins.Left + (float)(margins.Width - letterOutline.Horizontal) / 2;
+                    letterOutline.Left = margins.Left + (margins.Width - letterOutline.Horizontal) / 2;
                     break;
                 case HorizontalAlignment.Left:
                     letterOutline.Left = margins.Left;
@@ -1636,7 +1634,7 @@ namespace Stencil
             switch (VerticalPosition)
             {
                 case VerticalAlignment.Center:
-                    letterOutline.Top = margins.Top + (float)(margins.Height - letterOutline.Height) / 2;
+                    letterOutline.Top = margins.Top + (margins.Height - letterOutline.Height) / 2;
                     break;
                 case VerticalAlignment.Top:
                     letterOutline.Top = margins.Top;
