@@ -268,16 +268,16 @@ namespace Stencil {
             float leftHand = p1vertical * p1.X + p1horizontal * p1.Y;
             float rightHand = p2vertical * p2.X + p2horizontal * p2.Y;
 
-            float math = p1vertical * p2horizontal - p2vertical * p1horizontal;
+            float determinant = p1vertical * p2horizontal - p2vertical * p1horizontal;
 
             // If lines are parallel.
-            if (Math.Abs(math) < float.Epsilon) {
+            if (Math.Abs(determinant) < float.Epsilon) {
                 throw new ArithmeticException("Lines are parallel.");
             }
 
             // Numerator part of Cramer's rule, with coefficients and rhs replaced.
-            float x = (p2horizontal * leftHand - p1horizontal * rightHand) / math;
-            float y = (p1vertical * rightHand - p2vertical * leftHand) / math;
+            float x = (p2horizontal * leftHand - p1horizontal * rightHand) / determinant;
+            float y = (p1vertical * rightHand - p2vertical * leftHand) / determinant;
 
             return new PointF(x, y);
         }

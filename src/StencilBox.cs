@@ -914,18 +914,18 @@ namespace Stencil
         }
 
 
-        private GlyphOutline textOutline(String tbText, StringFormat stringFormat, Graphics tbGraphics, PointF location)
+        private GlyphOutline textOutline(String text, StringFormat stringFormat, Graphics graphics, PointF location)
         {
             GlyphOutline outline;
-            CharacterRange[] characterRanges = { new CharacterRange(0, tbText.Length) };
+            CharacterRange[] characterRanges = { new CharacterRange(0, text.Length) };
 
             stringFormat.SetMeasurableCharacterRanges(characterRanges);
 
             RectangleF printingRectangle = new RectangleF(0, 0, 5000, 5000);
 
-            Region[] stringRegions = tbGraphics.MeasureCharacterRanges(tbText, Font, printingRectangle, stringFormat);
+            Region[] stringRegions = graphics.MeasureCharacterRanges(text, Font, printingRectangle, stringFormat);
 
-            RectangleF glyphLocation = stringRegions[0].GetBounds(tbGraphics);
+            RectangleF glyphLocation = stringRegions[0].GetBounds(graphics);
 
             outline = new GlyphOutline(glyphLocation);
 
@@ -1358,14 +1358,14 @@ namespace Stencil
                 }
                 else
                 {
-                    String errMsg2 = "The font you have chosen is to big to fit a single character on the page.\n\nIf you think the "+
+                    String errMsg = "The font you have chosen is to big to fit a single character on the page.\n\nIf you think the "+
                         "font can fit on the page, try either\nadjusting the page marings in \"Page Setup\", or\n"+
                         "adjust the font size to make it smaller.";
 
                     if (!fontTooLargeShown)     // once, not on every repaint
                     {
                         fontTooLargeShown = true;
-                        MessageBox.Show(errMsg2, "Font is too large", 
+                        MessageBox.Show(errMsg, "Font is too large", 
                             MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     }
 
@@ -1540,7 +1540,7 @@ namespace Stencil
 
             try
             {
-                PointF angle = GlyphOutline.LineIntersection(bottomLeft, topLeft, ibottomLeft, itopLeft);
+                PointF intersection = GlyphOutline.LineIntersection(bottomLeft, topLeft, ibottomLeft, itopLeft);
 
                 double newRadAngle = Math.Atan2(ibottomLeft.Y - itopLeft.Y, ibottomLeft.X - itopLeft.X) - Math.Atan2(bottomLeft.Y - topLeft.Y, bottomLeft.X - topLeft.X);
                 if (newRadAngle < 0) newRadAngle = 0d;
@@ -1555,9 +1555,9 @@ namespace Stencil
                 int alignmentShift;
               
                 // used to set up the mean position for the block mode.
-                if (angle.Y <= boundBox.Bottom && angle.Y >= boundBox.Top)
+                if (intersection.Y <= boundBox.Bottom && intersection.Y >= boundBox.Top)
                 {
-                    alignmentShift = (int)(100 * (boundBox.Bottom - angle.Y) / boundBox.Height);
+                    alignmentShift = (int)(100 * (boundBox.Bottom - intersection.Y) / boundBox.Height);
 
                     if (alignmentShift < 0)
                     {
